@@ -1,0 +1,72 @@
+using GraphOfSystemDependencies.Entities;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GraphOfSystemDependencies.Structures
+{
+    /// <summary>
+    /// Holds the dependency list and the settings that control automatic import.
+    /// </summary>
+    public class MainDataAsset
+    {
+        private List<ItSystemDependence> _listOfDependencies;
+        private DataAssetSettings _settings;
+
+        public List<ItSystemDependence> ListOfDependencies
+        {
+            get
+            {
+                // The auto-import branch is empty, so the getter only returns the field and may
+                // return null.
+                if (_listOfDependencies == null && Settings != null && Settings.IsAutoImportAllowed)
+                {
+                }
+                return _listOfDependencies;
+            }
+            set
+            {
+                _listOfDependencies = value;
+            }
+        }
+        public DataAssetSettings Settings
+        {
+            get
+            {
+                return _settings;
+            }
+            set
+            {
+                _settings = value;
+            }
+        }
+
+        public MainDataAsset(DataAssetSettings settings = null)
+        {
+            Settings = settings;
+        }
+
+        /// <summary>
+        /// Получить все RIS Id из списка зависимостей
+        /// </summary>
+        /// <returns></returns>
+        public List<int> GetAllRisIds()
+        {
+            // Throws if ListOfDependencies is null, because nothing loads it automatically.
+            var result = ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
+
+            return result;
+        }
+
+        /// <summary>
+        /// Получить все названия сервисов из списка зависимостей
+        /// </summary>
+        /// <returns></returns>
+        public List<string> GetAllServicesNames()
+        {
+            // Despite the summary, these are provider names; each one is returned once.
+            var result = ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
+
+            return result;
+        }
+    }
+}

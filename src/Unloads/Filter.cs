@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using GraphOfSystemDependencies.Unloads;
+
+namespace GraphOfSystemDependencies.Unloads
+{
+    /// <summary>
+    /// OnPropertyChanged is never raised by these setters, so bindings are not notified when a list
+    /// is replaced.
+    /// </summary>
+    public class Filter : INotifyPropertyChanged
+    {
+        private List<int> _risIdFilters = new List<int>();     
+        public List<int> RisIdFilters
+        {
+            get
+            {
+                return _risIdFilters;
+            }
+            set
+            {
+                // Null is replaced with an empty list, so readers can enumerate the filter without
+                // a null check.
+                if (value == null) { _risIdFilters = new List<int>(); }
+                else _risIdFilters = value;
+            }
+        }
+
+        private List<string> _serviceNamesFilters = new List<string>();
+        public List<string> ServiceNamesFilters
+        {
+            get
+            {
+                return _serviceNamesFilters;
+            }
+            set
+            {
+                // Same null rule as the identifier list: an empty list stands for no service-name
+                // filter.
+                if (value == null) { _serviceNamesFilters = new List<string>(); }
+                else _serviceNamesFilters = value;
+            }
+        }
+
+        #region Реализация NotifyPropertyChanged
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void OnPropertyChanged(string propertyName = "")
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        } 
+        #endregion
+    }
+}
