@@ -16,10 +16,13 @@ namespace GraphOfSystemDependencies.Structures
         {
             get
             {
-                // The auto-import branch is empty, so the getter only returns the field and may
-                // return null.
+                // With auto-import allowed, the first read loads the default export; when that
+                // import is cancelled the getter returns null.
                 if (_listOfDependencies == null && Settings != null && Settings.IsAutoImportAllowed)
                 {
+                    var dataAsset = new DataAssetForGraph();
+                    if (dataAsset.Import())
+                        _listOfDependencies = dataAsset.Data;
                 }
                 return _listOfDependencies;
             }
@@ -51,7 +54,7 @@ namespace GraphOfSystemDependencies.Structures
         /// <returns></returns>
         public List<int> GetAllRisIds()
         {
-            // Throws if ListOfDependencies is null, because nothing loads it automatically.
+            // Throws if ListOfDependencies is null: not set, auto-import off or cancelled.
             var result = ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
 
             return result;

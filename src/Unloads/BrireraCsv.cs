@@ -12,7 +12,7 @@ namespace GraphOfSystemDependencies.Unloads
         {
             // Throws if ListOfDependencies is unset; duplicates are removed, keeping first-seen
             // order.
-            var list = ListOfDependencies.Select(i => i.ItSystemRisID).Distinct().ToList();
+            var list = ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
 
             return list;
         }
@@ -21,7 +21,7 @@ namespace GraphOfSystemDependencies.Unloads
         {
             // Names differing only by case stay separate entries, since Distinct uses default
             // string equality.
-            var list = ListOfDependencies.Select(i => i.DependenceServiceName).Distinct().ToList();
+            var list = ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
 
             return list;
         }

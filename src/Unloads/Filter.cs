@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using GraphOfSystemDependencies.Entities;
 using GraphOfSystemDependencies.Unloads;
 
 namespace GraphOfSystemDependencies.Unloads
@@ -40,6 +41,15 @@ namespace GraphOfSystemDependencies.Unloads
                 if (value == null) { _serviceNamesFilters = new List<string>(); }
                 else _serviceNamesFilters = value;
             }
+        }
+
+        /// <summary>
+        /// Проходит ли взаимодействие фильтры: RIS ID потребителя и наименование поставщика; пустой список не фильтрует
+        /// </summary>
+        public bool IsPassed(ItSystemDependence dependence)
+        {
+            return (RisIdFilters.Count == 0 || RisIdFilters.Contains(dependence.ConsumerRisId))
+                && (ServiceNamesFilters.Count == 0 || ServiceNamesFilters.Contains(dependence.ProviderName));
         }
 
         #region Реализация NotifyPropertyChanged

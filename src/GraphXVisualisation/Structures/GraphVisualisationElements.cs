@@ -1,7 +1,7 @@
 using GraphX.Common.Models;
 using GraphX.Controls;
 using GraphX.Logic.Models;
-using QuickGraph;
+using QuikGraph;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -55,6 +55,11 @@ namespace GraphOfSystemDependencies.GraphXVisualisation.Structures
             }
         }
     }
+
+    /// <summary>
+    /// Тип вершины графа: информационная система (есть RIS ID) или сервис
+    /// </summary>
+    internal enum SoftwareType { System, Service }
 
     internal class SoftwareDataVertex : VertexBase
     {
