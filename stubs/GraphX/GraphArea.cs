@@ -21,7 +21,7 @@ namespace GraphX.Controls
         public void GenerateGraph()
         {
             Children.Clear();
-            var vertices = LogicCore?.Graph?.Vertices.ToList() ?? new List<TVertex>();
+            var vertices = LogicCore.Graph.Vertices.ToList();
             double radius = Math.Max(150, vertices.Count * 25);
             var positions = new Dictionary<TVertex, Point>();
 
@@ -31,7 +31,7 @@ namespace GraphX.Controls
                 positions[vertices[i]] = new Point(radius * (1 + Math.Cos(angle)) + 100, radius * (1 + Math.Sin(angle)) + 100);
             }
 
-            foreach (var edge in LogicCore?.Graph?.Edges ?? Enumerable.Empty<TEdge>())
+            foreach (var edge in LogicCore.Graph.Edges)
             {
                 Point source = positions[edge.Source], target = positions[edge.Target];
                 Children.Add(new Line { X1 = source.X, Y1 = source.Y, X2 = target.X, Y2 = target.Y, DataContext = edge });

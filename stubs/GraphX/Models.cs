@@ -11,13 +11,11 @@ namespace GraphX.Common.Models
     {
         public TVertex Source { get; set; }
         public TVertex Target { get; set; }
-        public double Weight { get; set; }
 
         protected EdgeBase(TVertex source, TVertex target, double weight = 1)
         {
             Source = source;
             Target = target;
-            Weight = weight;
         }
     }
 }
