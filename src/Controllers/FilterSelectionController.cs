@@ -1,7 +1,6 @@
 using GraphOfSystemDependencies.ApplicationWindows;
 using GraphOfSystemDependencies.CustomControls;
 using GraphOfSystemDependencies.MVVM;
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -172,9 +171,7 @@ namespace GraphOfSystemDependencies.Controllers
             {
                 // The content is stored as a string, and sorting and conversion back to filters
                 // depend on this.
-                var c = new ListViewItemForFilters(status, value.ToString(), doubleClickHandler);
-
-                result.Add(c);
+                result.Add(new ListViewItemForFilters(status, value.ToString(), doubleClickHandler));
             }
 
             return result;
@@ -232,9 +229,7 @@ namespace GraphOfSystemDependencies.Controllers
             // A sender that is not a list item gives null, and the move then adds a null entry.
             var item = sender as ListViewItemForFilters;
 
-            var lst = new List<ListViewItemForFilters>() { item };
-
-            MoveListViewItemsBetweenLists(UnselectedListViewItems, SelectedListViewItems, lst);
+            MoveListViewItemsBetweenLists(UnselectedListViewItems, SelectedListViewItems, new List<ListViewItemForFilters>() { item });
         }
 
         /// <summary>
@@ -246,9 +241,7 @@ namespace GraphOfSystemDependencies.Controllers
         {
             var item = sender as ListViewItemForFilters;
 
-            var lst = new List<ListViewItemForFilters>() { item };
-
-            MoveListViewItemsBetweenLists(SelectedListViewItems, UnselectedListViewItems, lst);
+            MoveListViewItemsBetweenLists(SelectedListViewItems, UnselectedListViewItems, new List<ListViewItemForFilters>() { item });
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace GraphOfSystemDependencies.CustomControls
         public ListViewItemForFilters(ItemStatus status, object content, MouseButtonEventHandler doubleClickEventHandler)
         {
             Status = status;
-            base.Content = content;
+            Content = content;
             MouseDoubleClick += doubleClickEventHandler;
         }
     }

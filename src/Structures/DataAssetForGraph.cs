@@ -1,6 +1,4 @@
 using CsvHelper.Configuration;
-using GraphOfSystemDependencies.Entities;
-using GraphOfSystemDependencies.Entities.MapsForImportFromCsv;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -86,7 +84,6 @@ namespace GraphOfSystemDependencies.Structures
                     continue;
                 }
 
-                int risId;
                 // Only the part before the first underscore is used, so "12_3" yields 12 and not
                 // 123.
                 if (familyName.Contains("_"))
@@ -95,9 +92,8 @@ namespace GraphOfSystemDependencies.Structures
                     familyName = familyName.Substring(0, idFamilyCutter);
                 }
 
-                risId = 0;
                 // If no digits remain, TryParse fails and the ID becomes 0.
-                int.TryParse(string.Join("", familyName.Where(c => char.IsDigit(c))), out risId);
+                int.TryParse(string.Join("", familyName.Where(c => char.IsDigit(c))), out int risId);
                 i.ConsumerRisId = risId;
 
             }
@@ -111,9 +107,7 @@ namespace GraphOfSystemDependencies.Structures
         {
             // The result holds each ID once, in order of first appearance; rows without a derived
             // ID contribute 0.
-            var result = Data.Select(i => i.ConsumerRisId).Distinct().ToList();
-
-            return result;
+            return Data.Select(i => i.ConsumerRisId).Distinct().ToList();
         }
 
         /// <summary>
@@ -122,9 +116,7 @@ namespace GraphOfSystemDependencies.Structures
         /// <returns></returns>
         public List<int> GetAllProvidersRisIds()
         {
-            var result = Data.Select(i => i.ProviderRisId).Distinct().ToList();
-
-            return result;
+            return Data.Select(i => i.ProviderRisId).Distinct().ToList();
         }
     }
 }

@@ -55,9 +55,7 @@ namespace GraphOfSystemDependencies.Structures
         public List<int> GetAllRisIds()
         {
             // Throws if ListOfDependencies is null: not set, auto-import off or cancelled.
-            var result = ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
-
-            return result;
+            return ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
         }
 
         /// <summary>
@@ -67,9 +65,7 @@ namespace GraphOfSystemDependencies.Structures
         public List<string> GetAllServicesNames()
         {
             // Despite the summary, these are provider names; each one is returned once.
-            var result = ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
-
-            return result;
+            return ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
         }
     }
 }

@@ -12,18 +12,14 @@ namespace GraphOfSystemDependencies.Unloads
         {
             // Throws if ListOfDependencies is unset; duplicates are removed, keeping first-seen
             // order.
-            var list = ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
-
-            return list;
+            return ListOfDependencies.Select(i => i.ConsumerRisId).Distinct().ToList();
         }
 
         public List<string> GetAllServicesNames()
         {
             // Names differing only by case stay separate entries, since Distinct uses default
             // string equality.
-            var list = ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
-
-            return list;
+            return ListOfDependencies.Select(i => i.ProviderName).Distinct().ToList();
         }
     }
 }

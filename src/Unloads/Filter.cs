@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using GraphOfSystemDependencies.Entities;
-using GraphOfSystemDependencies.Unloads;
 
 namespace GraphOfSystemDependencies.Unloads
 {

@@ -22,7 +22,7 @@ namespace GraphOfSystemDependencies.Entities.MapsForImportFromCsv
                 int index = text.IndexOf("_");
                 if (index != -1)
                 {
-                    string temp = text.Substring(0, (index + 1));
+                    string temp = text.Substring(0, index + 1);
                     
                     int.TryParse(string.Join("", temp.Where(c => char.IsDigit(c))), out result);
                     return result;
