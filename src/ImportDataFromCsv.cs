@@ -1,6 +1,5 @@
 using CsvHelper;
 using CsvHelper.Configuration;
-using GraphOfSystemDependencies.Entities;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -94,11 +93,7 @@ namespace GraphOfSystemDependencies
             {
                 try
                 {
-                    // These reads run before the stream is opened, so a missing file fails here
-                    // and reaches the FileNotFoundException branch.
-                    var sourceCsv = File.ReadAllText(pathToFile);
-                    var rows = sourceCsv.Split('\n');
-
+                    // A missing file fails on opening and reaches the FileNotFoundException branch.
                     using (var fs = File.Open(pathToFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         using (var reader = new StreamReader(fs, Encoding.UTF8))
@@ -110,12 +105,7 @@ namespace GraphOfSystemDependencies
                                 csv.Context.RegisterClassMap(map as ClassMap);
                                 // ToList reads every record before any is added to result, so a
                                 // malformed row leaves result empty and the user is asked again.
-                                var csvcontent = csv.GetRecords<T2>().ToList();
-
-                                foreach (var x in csvcontent)
-                                {
-                                    result.Add(x);
-                                }
+                                result.AddRange(csv.GetRecords<T2>().ToList());
                             }
                         }
                     }
