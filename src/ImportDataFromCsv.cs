@@ -85,7 +85,7 @@ namespace GraphOfSystemDependencies
 
             // Set only after a full read succeeds; until then the loop keeps asking for another
             // file.
-            var flag = false;
+            var isFileRead = false;
 
             // Repeats until a file parses or the user cancels the picker, so the method returns
             // either the full record list or null.
@@ -110,7 +110,7 @@ namespace GraphOfSystemDependencies
                         }
                     }
 
-                    flag = true;
+                    isFileRead = true;
                 }
                 catch (FileNotFoundException)
                 {
@@ -137,7 +137,7 @@ namespace GraphOfSystemDependencies
                     if (string.IsNullOrEmpty(pathToFile)) { return null; }
                 }
 
-            } while (!flag);
+            } while (!isFileRead);
 
             return result;
         }

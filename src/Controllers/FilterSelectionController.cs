@@ -120,7 +120,7 @@ namespace GraphOfSystemDependencies.Controllers
                
                 // Selected items are mapped back to values in _AllFilters order. A cancelled
                 // dialog returns the previous selection.
-                _SelectedFilters = ConvertListOfListViewItemToFiltersToFilters(SelectedListViewItems);
+                _SelectedFilters = ConvertListOfListViewItemsToFilters(SelectedListViewItems);
                 return (true, _SelectedFilters);
             }
             else
@@ -132,7 +132,7 @@ namespace GraphOfSystemDependencies.Controllers
         /// </summary>
         /// <param name="listViewItems"></param>
         /// <returns></returns>
-        private List<T> ConvertListOfListViewItemToFiltersToFilters(List<ListViewItemForFilters> listViewItems)
+        private List<T> ConvertListOfListViewItemsToFilters(List<ListViewItemForFilters> listViewItems)
         {
             List<T> result = new List<T>();
 
@@ -251,7 +251,7 @@ namespace GraphOfSystemDependencies.Controllers
         /// <param name="e"></param>
         private void MoveFiltersToSelected_Button_Click(object sender, RoutedEventArgs e)
         {
-            List<ListViewItemForFilters> temp = new List<ListViewItemForFilters>();
+            List<ListViewItemForFilters> itemsToMove = new List<ListViewItemForFilters>();
 
             // When nothing is selected the user is warned and no move happens.
             if (_filtersSelectionWindow.UnselectedFilters_ListView.SelectedItems.Count <= 0)
@@ -263,15 +263,15 @@ namespace GraphOfSystemDependencies.Controllers
             foreach (var item in _filtersSelectionWindow.UnselectedFilters_ListView.SelectedItems)
             {
                 // SelectedItems is copied first, because the move changes the bound source list.
-                temp.Add(item as ListViewItemForFilters);
+                itemsToMove.Add(item as ListViewItemForFilters);
             }
 
-            MoveListViewItemsBetweenLists(UnselectedListViewItems, SelectedListViewItems, temp);
+            MoveListViewItemsBetweenLists(UnselectedListViewItems, SelectedListViewItems, itemsToMove);
         }
 
         private void MoveFiltersToUnselected_Button_Click(object sender, RoutedEventArgs e)
         {
-            List<ListViewItemForFilters> temp = new List<ListViewItemForFilters>();
+            List<ListViewItemForFilters> itemsToMove = new List<ListViewItemForFilters>();
 
             if (_filtersSelectionWindow.SelectedFilters_ListView.SelectedItems.Count <= 0)
             {
@@ -281,9 +281,9 @@ namespace GraphOfSystemDependencies.Controllers
 
             foreach (var item in _filtersSelectionWindow.SelectedFilters_ListView.SelectedItems)
             {
-                temp.Add(item as ListViewItemForFilters);
+                itemsToMove.Add(item as ListViewItemForFilters);
             }
-            MoveListViewItemsBetweenLists(SelectedListViewItems, UnselectedListViewItems, temp);
+            MoveListViewItemsBetweenLists(SelectedListViewItems, UnselectedListViewItems, itemsToMove);
         }
 
         /// <summary>

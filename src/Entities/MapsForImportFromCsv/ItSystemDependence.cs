@@ -22,9 +22,9 @@ namespace GraphOfSystemDependencies.Entities.MapsForImportFromCsv
                 int index = text.IndexOf("_");
                 if (index != -1)
                 {
-                    string temp = text.Substring(0, index + 1);
+                    string risIdText = text.Substring(0, index + 1);
                     
-                    int.TryParse(string.Join("", temp.Where(c => char.IsDigit(c))), out result);
+                    int.TryParse(string.Join("", risIdText.Where(c => char.IsDigit(c))), out result);
                     return result;
                 }
                 else
