@@ -84,6 +84,7 @@ namespace GraphOfSystemDependencies.Structures
                     continue;
                 }
 
+                int risId;
                 // Only the part before the first underscore is used, so "12_3" yields 12 and not
                 // 123.
                 if (familyName.Contains("_"))
@@ -93,7 +94,7 @@ namespace GraphOfSystemDependencies.Structures
                 }
 
                 // If no digits remain, TryParse fails and the ID becomes 0.
-                int.TryParse(string.Join("", familyName.Where(c => char.IsDigit(c))), out int risId);
+                int.TryParse(string.Join("", familyName.Where(c => char.IsDigit(c))), out risId);
                 i.ConsumerRisId = risId;
 
             }
